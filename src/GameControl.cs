@@ -49,7 +49,10 @@ public GameObject ObjectiveDialoge;
     // Update is called once per frame
     void Update()
     {
-        
+        if (Constants.tiltcontrol)
+        {
+            vehiclecontrols.steerInput = Input.acceleration.x;
+        }
     }
 
     /// <summary>
