@@ -180,16 +180,11 @@ namespace UnityEngine
     {
         // No clips are played here: an animation counts as playing for length seconds of game time.
         public float length = 1f;
-        public string clip;
         double endTime = -1;
 
         public bool isPlaying => Engine.time < endTime;
 
-        public void Play(string animation = null)
-        {
-            clip = animation;
-            endTime = Engine.time + length;
-        }
+        public void Play(string animation = null) => endTime = Engine.time + length;
     }
 
     public class AudioSource : Component

@@ -266,7 +266,7 @@ public class GameTests
         PlayerPrefs.SetInt("cash", 100);
         Drive(1);
         Until(() => !Find("Passenger1").activeSelf);
-        Assert.True(Vector3.Distance(Find("Passenger1").transform.position, Find("TaxiDoor").transform.position) < 3);
+        Assert.True((Find("Passenger1").transform.position - Find("TaxiDoor").transform.position).magnitude < 3);
         Assert.Equal(1, checkparking.passengerloadcount);
         Assert.Equal("1100", Get<Text>("Cash").text);
         Assert.True(Get<Animation>("Dollar").isPlaying);
@@ -293,7 +293,7 @@ public class GameTests
         Transform camera = Find("Camera").transform, taxi = Find("Taxi").transform;
         Assert.InRange(camera.position.y, 0.1f, 1f);
         Do("wait 5");
-        Assert.InRange(Vector3.Distance(camera.position, taxi.position - Vector3.forward * 15 + Vector3.up * 5), 0, 0.01f);
+        Assert.InRange((camera.position - (taxi.position - Vector3.forward * 15 + Vector3.up * 5)).magnitude, 0, 0.01f);
         foreach (string view in new[] { "View1", "View2", "View0" })
         {
             Do("CamBtn");
