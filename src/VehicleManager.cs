@@ -44,6 +44,7 @@ public class VehicleManager : MonoBehaviour {
 		} else {
 			vehiclenum=0;
 		}
+		selectedVehicle.SetActive (false);
 		selectedVehicle = transform.GetChild (vehiclenum).gameObject;
 		selectedVehicle.SetActive (true);
 		selectedVehicle.tag = "Player";

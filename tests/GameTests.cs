@@ -121,6 +121,7 @@ public class GameTests
             Do("BreakButtonPressed");
             Assert.Equal(1f, vehicle.GetComponent<VehicleStandardInput>().handbrakeInput);
             Do("NextVehicle");
+            Assert.False(vehicle.activeSelf);
         }
         Assert.Same(Find("Taxi2").transform, Get<SmoothFollow1>("Camera").target);
     }
