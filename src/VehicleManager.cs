@@ -18,9 +18,9 @@ public class VehicleManager : MonoBehaviour {
 	// Use this for initialization
 	void Start (){
 		vehiclenum = PlayerPrefs.GetInt ("vehicle");
-        int nasivehicle = Random.Range(0, buspos.transform.childCount);
-		transform.GetChild (PlayerPrefs.GetInt ("vehicle")).gameObject.transform.position = buspos.transform.GetChild (nasivehicle).transform.position;
-		transform.GetChild (PlayerPrefs.GetInt ("vehicle")).gameObject.transform.rotation = buspos.transform.GetChild (nasivehicle).transform.rotation;
+        int busposnum = Random.Range(0, buspos.transform.childCount);
+		transform.GetChild (PlayerPrefs.GetInt ("vehicle")).gameObject.transform.position = buspos.transform.GetChild (busposnum).transform.position;
+		transform.GetChild (PlayerPrefs.GetInt ("vehicle")).gameObject.transform.rotation = buspos.transform.GetChild (busposnum).transform.rotation;
 		selectedVehicle = transform.GetChild (PlayerPrefs.GetInt ("vehicle")).gameObject;
 		selectedVehicle.SetActive (true);
 		// characterMovement looks for the "Player" tag in its pickup raycast.

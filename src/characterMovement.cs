@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class characterMovement : MonoBehaviour {
 
-    private GameObject temp;
+    private GameObject door;
     private bool done;
     public GameObject dollar;
     public Text cashtext;
@@ -20,9 +20,9 @@ public class characterMovement : MonoBehaviour {
 	void Update () {
         // The passenger walks toward the first active object tagged "door". It moves 0.04 per
         // frame, not scaled by time.
-        temp=GameObject.FindGameObjectWithTag("door");
+        door=GameObject.FindGameObjectWithTag("door");
         gameObject.GetComponent<Animation>().Play("Move_Walk225");
-        transform.position =Vector3.MoveTowards(transform.position,temp.transform.position,0.04f);
+        transform.position =Vector3.MoveTowards(transform.position,door.transform.position,0.04f);
         // The pickup counts when a 1-unit forward ray hits the Player.
         if ((Physics.Raycast(transform.position,transform.forward,out hit,1.0f))&&(hit.transform.tag=="Player")){
             passengername = name;
