@@ -9,9 +9,9 @@ public class PassengerDropMovement : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		transform.gameObject.transform.LookAt (LevelManager.lastparking.transform.GetChild(2).transform.position);
-		transform.gameObject.GetComponent<Animation>().Play("Move_Walk225");
+		transform.LookAt (LevelManager.lastparking.transform.GetChild(2).position);
+		GetComponent<Animation>().Play("Move_Walk225");
 		// The step of 0.06 is per frame and is not scaled by time.
-		transform.position =Vector3.MoveTowards(transform.position,LevelManager.lastparking.transform.GetChild(2).transform.position,0.06f);
+		transform.position =Vector3.MoveTowards(transform.position,LevelManager.lastparking.transform.GetChild(2).position,0.06f);
 	}
 }

@@ -19,9 +19,9 @@ public class VehicleManager : MonoBehaviour {
 	void Start (){
 		vehiclenum = PlayerPrefs.GetInt ("vehicle");
         int busposnum = Random.Range(0, buspos.transform.childCount);
-		transform.GetChild (PlayerPrefs.GetInt ("vehicle")).gameObject.transform.position = buspos.transform.GetChild (busposnum).transform.position;
-		transform.GetChild (PlayerPrefs.GetInt ("vehicle")).gameObject.transform.rotation = buspos.transform.GetChild (busposnum).transform.rotation;
-		selectedVehicle = transform.GetChild (PlayerPrefs.GetInt ("vehicle")).gameObject;
+		transform.GetChild (vehiclenum).position = buspos.transform.GetChild (busposnum).position;
+		transform.GetChild (vehiclenum).rotation = buspos.transform.GetChild (busposnum).rotation;
+		selectedVehicle = transform.GetChild (vehiclenum).gameObject;
 		selectedVehicle.SetActive (true);
 		// characterMovement looks for the "Player" tag in its pickup raycast.
 		selectedVehicle.tag="Player";

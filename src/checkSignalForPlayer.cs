@@ -28,11 +28,11 @@ public class checkSignalForPlayer : MonoBehaviour {
             {
                 detctSignal = true;
                 Debug.Log("stop now");
-                if (hit.collider.gameObject.transform.parent.transform.GetChild(0).gameObject.activeSelf)
+                if (hit.collider.transform.parent.GetChild(0).gameObject.activeSelf)
                 {
                     Debug.Log("ruk jao");
                 }
-                else if (hit.collider.gameObject.transform.parent.transform.GetChild(1).gameObject.activeSelf)
+                else if (hit.collider.transform.parent.GetChild(1).gameObject.activeSelf)
                 {
                     Debug.Log("ready to go");
                 }
@@ -54,11 +54,11 @@ public class checkSignalForPlayer : MonoBehaviour {
             if ((hit.collider.tag == "sigstop") && (!detctSignal1))
             {
                 detctSignal1 = true;
-                if (hit.collider.gameObject.transform.parent.transform.GetChild(0).gameObject.activeSelf)
+                if (hit.collider.transform.parent.GetChild(0).gameObject.activeSelf)
                 {
                     Debug.Log("gameover");
                 }
-                else if (hit.collider.gameObject.transform.parent.transform.GetChild(1).gameObject.activeSelf)
+                else if (hit.collider.transform.parent.GetChild(1).gameObject.activeSelf)
                 {
                     Debug.Log("gameover not");
                 }
